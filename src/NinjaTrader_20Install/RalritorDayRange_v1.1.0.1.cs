@@ -147,6 +147,13 @@ namespace NinjaTrader.NinjaScript.Indicators.ZennoLor
 		}
 		protected override void OnRender(ChartControl chartControl, ChartScale chartScale)
 		{
+			for (int i = 0; i < znl.Count; ++i) {
+				zone z = znl[i];
+				if( !DrawRectAngles ){
+					drawLine(chartControl, chartScale, z.st, z.et, z.hi, (z.dir)?bP:sP);
+					drawLine(chartControl, chartScale, z.st, z.et, z.lo, (z.dir)?bP:sP);
+				}
+			}
 		}
 		private void drawLine(ChartControl chartControl, ChartScale chartScale, DateTime xx1, DateTime xx2, double prc, Stroke p){
 			int j = (GetX(1) - GetX(0)) + 2;
