@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using NinjaTrader.Cbi;
 using NinjaTrader.Data;
 using NinjaTrader.Gui.Chart;
-using NinjaTrader.NinjaScript.DrawingTools;
 
 namespace NinjaTrader.Cbi
 {
