@@ -119,6 +119,7 @@ namespace NinjaTrader.NinjaScript.Indicators.ZennoLor
 						}
 					}
 					if( !hb && znl.Count > 0 ){
+						li = znl.Count - 1;
 						if( (znl[li].dir) ? Low[0] < znl[li].hi : High[0] > znl[li].lo ){
 							direction[0] = (znl[li].dir) ? 1 : -1;
 							if( !he && ((znl[li].dir) ? Low[0] > znl[li].lo : High[0] < znl[li].hi) ){
