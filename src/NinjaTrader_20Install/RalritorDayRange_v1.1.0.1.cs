@@ -178,10 +178,10 @@ namespace NinjaTrader.NinjaScript.Indicators.ZennoLor
 				return;
 			using (SharpDX.Direct2D1.Brush localBrush = p.Brush.ToDxBrush(RenderTarget)){
 				SharpDX.Rectangle rectangle = new SharpDX.Rectangle(x1, y1, x2 - x1, y2 - y1);
-				localBrush.Opacity = (float)StrokeOpacity;
+				localBrush.Opacity = StrokeOpacity;
 				RenderTarget.DrawRectangle(rectangle, localBrush, p.Width, p.StrokeStyle);
 				SharpDX.Direct2D1.Brush fillBrush = p.Brush.ToDxBrush(RenderTarget);
-				fillBrush.Opacity = (float)FillOpacity;
+				fillBrush.Opacity = FillOpacity;
 				RenderTarget.FillRectangle(rectangle, fillBrush);
 				fillBrush.Dispose();
 			}
